@@ -45,7 +45,8 @@ public class ItemButtonScroller : MonoBehaviour {
 	private Vector2 listVisibleInWindowSize;
 	private Rect rBtn;
 	private Rect rLock;
-	int[] lockedItemArray;
+	// Games to play before each item unlocks, set by the scene.
+	public int[] lockedItemArray;
 	
 	void Start () {
 		if(isItemsLock){
@@ -361,7 +362,7 @@ public class ItemButtonScroller : MonoBehaviour {
 				AppController.showPurchaseDialogue = true;
 			}
 			else{
-				listener.SendMessage("IndexRecievedSuccess",itemIndex);
+				listener.SendMessage("IndexRecieved",itemIndex);
 			}
 		}
 		else{
