@@ -48,15 +48,18 @@ public class JobTests {
 	[Fact]
 	public void DragPastFivePixelsScrollsAndCoastsToAStopWithinTheContent() {
 		Scene s = Scene.Build(1080, 1920);
+		// A second in, as a player would be.
+		Scene.Wait(60);
 		Vector2 p = Where("ChipsButton2");
 		Scene.Drag(p.x, p.y, -5, 0);
 		Assert.Equal(2, ScrollerCategoryListener.ItemSelected);
 		Assert.Equal(0, s.chips.scrollBarPosition.x);
 		
-		Scene.Drag(p.x, p.y, -60, 0);
+		Vector2 q = Where("ChipsButton1");
+		Scene.Drag(q.x, q.y, -6, 0);
 		Assert.Equal(2, ScrollerCategoryListener.ItemSelected);
-		Assert.Equal(60, s.chips.scrollBarPosition.x);
 		float x0 = s.chips.scrollBarPosition.x;
+		Assert.Equal(6, x0);
 		Scene.Wait(1);
 		float x1 = s.chips.scrollBarPosition.x;
 		Scene.Wait(1);
@@ -91,9 +94,17 @@ public class JobTests {
 		// The empty place after the last of 12 items, 5 to a line.
 		Vector2 last = Where("PlatesButton11");
 		Scene.Tap(last.x + 210, last.y);
+		// A second finger joins, then the first lifts where it began.
 		Vector2 p = Where("PlatesButton1");
-		Host.Frame(Scene.Finger(TouchPhase.Began, p.x, p.y, 0, 0), Scene.Finger(TouchPhase.Began, p.x + 200, p.y, 0, 0));
-		Host.Frame(Scene.Finger(TouchPhase.Ended, p.x, p.y, 0, 0), Scene.Finger(TouchPhase.Ended, p.x + 200, p.y, 0, 0));
+		Host.Frame(Scene.Finger(TouchPhase.Began, p.x, p.y, 0, 0));
+		Host.Frame(Scene.Finger(TouchPhase.Stationary, p.x, p.y, 0, 0), Scene.Finger(TouchPhase.Began, p.x + 200, p.y, 0, 0));
+		Host.Frame(Scene.Finger(TouchPhase.Ended, p.x, p.y, 0, 0));
+		// Leaves the list sideways and comes back before lifting.
+		Vector2 r = Where("PlatesButton2");
+		Host.Frame(Scene.Finger(TouchPhase.Began, r.x, r.y, 0, 0));
+		Host.Frame(Scene.Finger(TouchPhase.Moved, r.x + 300, r.y, 300, 0));
+		Host.Frame(Scene.Finger(TouchPhase.Moved, r.x, r.y, -300, 0));
+		Host.Frame(Scene.Finger(TouchPhase.Ended, r.x, r.y, 0, 0));
 		Assert.Equal(0, PlatesCategoryListener.ItemSelected);
 		Assert.Empty(Active(s, "PlatesOption"));
 	}
