@@ -137,7 +137,7 @@ public class ItemButtonScroller : MonoBehaviour {
 				// gives 1, 30 gives 2 and 80 gives 3.
 				if(touch.deltaPosition.y==0) direction=0;
 				if(touch.deltaPosition.y<20){if(touch.deltaPosition.y>0){direction=1;}}
-				if(touch.deltaPosition.y>20) direction=2;
+				if(touch.deltaPosition.y>=20) direction=2;
 				if(touch.deltaPosition.y>70) direction=3;
 
 				if(touch.deltaPosition.y<0){if(touch.deltaPosition.y>-20){direction=-1;}}
@@ -153,7 +153,7 @@ public class ItemButtonScroller : MonoBehaviour {
 				
 				if(touch.deltaPosition.x==0) direction=0;
 				if(touch.deltaPosition.x<20){if(touch.deltaPosition.x>0){direction=1;}}
-				if(touch.deltaPosition.x>20) direction=2;
+				if(touch.deltaPosition.x>=20) direction=2;
 				if(touch.deltaPosition.x>70) direction=3;
 	
 				if(touch.deltaPosition.x<0){if(touch.deltaPosition.x>-20){direction=-1;}}

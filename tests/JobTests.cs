@@ -74,6 +74,10 @@ public class JobTests {
 		Scene.Drag(p.x, p.y, -400, 0);
 		Scene.Wait(60);
 		Assert.Equal(690, s.chips.scrollBarPosition.x);
+		// Back by 20 px: it coasts on back, whatever the last drag was.
+		Scene.Drag(p.x - 400, p.y, 20, 0);
+		Scene.Wait(1);
+		Assert.True(s.chips.scrollBarPosition.x < 670);
 		Scene.Drag(p.x - 400, p.y, 400, 0);
 		Scene.Drag(p.x - 400, p.y, 400, 0);
 		Scene.Wait(60);
