@@ -94,9 +94,9 @@ public class ItemButtonScroller : MonoBehaviour {
 				else {
 					scrollBarPosition.x -= v * Time.deltaTime;
 				}
-	            // t here is a fraction, not seconds. With the default 0.75, velocity is cleared
-	            // once t reaches 0.75, 0.5625 s after release.
-	            if (t >= inertiaDuration) {
+	            // t here is a fraction, not seconds: velocity is cleared once t reaches 1,
+	            // inertiaDuration after release, when v has reached 0.
+	            if (t >= 1.0f) {
 	                scrollVelocity = 0.0f;
 	            }
 	        }

@@ -81,9 +81,8 @@ public class Plates : MonoBehaviour {
 				else {
 					scrollBarPosition.x -= v * Time.deltaTime;
 				}
-	            // t is a fraction here. With 0.75, coasting is cleared at t = 0.75, which is
-	            // 0.5625 s.
-	            if (t >= inertiaDuration) {
+	            // t is a fraction here: coasting is cleared at t = 1, when v has reached 0.
+	            if (t >= 1.0f) {
 	                scrollVelocity = 0.0f;
 	            }
 	        }

@@ -15,8 +15,11 @@ public class PlatesItemArray : MonoBehaviour {
 		// Polled every frame from the static selection.
 		select = PlatesCategoryListener.ItemSelected;
 		
-		// Index 0 only activates element 0. Any other index hides element 0 and shows its own
-		// element, and only element 0 is ever hidden here.
+		// Only the chosen plate shows: the others past 0 are hidden here, and any index other
+		// than 0 hides element 0 below and shows its own element.
+		for(int i = 1; i < ObjectsItemsArray.Length; i++){
+			if(i != select) ObjectsItemsArray[i].SetActive(false);
+		}
 		if(select == 0){
 			ObjectsItemsArray[0].SetActive(true);
 		}

@@ -188,6 +188,10 @@ public class JobTests {
 		Assert.Equal(new[] { "Plate0" }, Active(s, "Plate"));
 		Tap("PlatesButton4");
 		Assert.Equal(new[] { "Plate4" }, Active(s, "Plate"));
+		Tap("PlatesButton2");
+		Assert.Equal(new[] { "Plate2" }, Active(s, "Plate"));
+		Tap("PlatesButton0");
+		Assert.Equal(new[] { "Plate0" }, Active(s, "Plate"));
 	}
 	
 	[Fact]
