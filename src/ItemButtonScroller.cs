@@ -196,7 +196,7 @@ public class ItemButtonScroller : MonoBehaviour {
 			windowRect.height-2*AppController.getMHeight(listPadding.y));
 
 		// scrollerId is the GUI window id and must differ between windows drawn in the same frame.
-		Rect windowsize = GUI.Window(scrollerId, windowRect, DoWindow, string.Empty, rowSelectedStyle);
+		GUI.Window(scrollerId, windowRect, DoWindow, string.Empty, rowSelectedStyle);
 	}
 
 	void DoWindow (int windowID) {
@@ -265,12 +265,11 @@ public class ItemButtonScroller : MonoBehaviour {
 		for (int i = 0; i < totalItems; i++) {
 			// Only the horizontal overlap with the visible span is tested.
 			if ((rBtn.xMax >= scrollBarPosition.x) && (rBtn.xMin <= scrollBarPosition.x + contentArea.width)) {
-				bool lockButtonClicked = false;
-				lockButtonClicked = GUI.Button(rBtn, string.Empty, optionsSkin.customStyles[i]);
+				GUI.Button(rBtn, string.Empty, optionsSkin.customStyles[i]);
                 // The overlay shows only while nothing is purchased and the item's games threshold
                 // is unmet.
                 if(AppController.isPurchased == 0 && isItemsLock && checkUnlockButtonState(i)){
-					lockButtonClicked = GUI.Button(rLock, string.Empty, optionsSkin.customStyles[optionsSkin.customStyles.Length-1]);
+					GUI.Button(rLock, string.Empty, optionsSkin.customStyles[optionsSkin.customStyles.Length-1]);
 				}
             }
 			

@@ -178,7 +178,7 @@ public class Plates : MonoBehaviour {
 			windowRect.height-2*AppController.getMHeight(listPadding.y));
 
 		// scrollerId must be unique among windows drawn in the same frame.
-		Rect windowsize = GUI.Window(scrollerId, windowRect, DoWindow, string.Empty, rowSelectedStyle);
+		GUI.Window(scrollerId, windowRect, DoWindow, string.Empty, rowSelectedStyle);
 	}
 
 	void DoWindow (int windowID) {
@@ -241,8 +241,7 @@ public class Plates : MonoBehaviour {
 			
 		for (int i = 0; i < totalItems; i++) {
 			if ((rBtn.xMax >= scrollBarPosition.x) && (rBtn.xMin <= scrollBarPosition.x + contentArea.width)) {
-				bool lockButtonClicked = false;
-				lockButtonClicked = GUI.Button(rBtn, string.Empty, optionsSkin.customStyles[i]);
+				GUI.Button(rBtn, string.Empty, optionsSkin.customStyles[i]);
             }
 			
 			// calculate next row
